@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DisableScript : MonoBehaviour {
+    public MonoBehaviour script;
+	
+	void Start () 
+	{
+        script.enabled = false;
+	}
+	
+}

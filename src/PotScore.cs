@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PotScore : ObjectScore 
+{
+	public void AddScore()
+	{
+		Add();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SPPositioning : MonoBehaviour
+{
+    public Vector3 pos;
+
+    void Start()
+    {
+    }
+}
