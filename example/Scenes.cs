@@ -86,10 +86,10 @@ public static class Scenes
     {
         var fade = Start(0);
         new GameObject("Config").AddComponent<MusicAndSoundConfig>();
-        var music = new GameObject("Music");
+        var music = new GameObject("MusicSource");
         music.AddComponent<AudioSource>().clip = new AudioClip("theme");
         music.AddComponent<MusicSource>();
-        var sound = new GameObject("Sound");
+        var sound = new GameObject("SoundPlayer");
         sound.AddComponent<AudioSource>();
         sound.AddComponent<SoundPlayer>();
 
@@ -117,7 +117,7 @@ public static class Scenes
             var toggle = Button<ButtonConfig>(isMusic ? "Music" : "Sound", isMusic ? -2 : 2, 1, settings.pop);
             toggle.isMusic = isMusic;
             toggle.spriteRenderer = toggle.GetComponent<SpriteRenderer>();
-            toggle.offTexture = new Sprite(toggle.name + " off");
+            toggle.offTexture = new Sprite(toggle.gameObject.name + " off");
         }
         Button<BackButton>("Back", 2, -1, settings.pop);
 
