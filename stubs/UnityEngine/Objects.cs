@@ -13,10 +13,10 @@ namespace UnityEngine
         /// <summary>An object counts as false once destroyed, as in Unity.</summary>
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
-        /// <summary>Destroys a game object at the end of the frame.</summary>
-        public static void Destroy(Object o) => Engine.doomed.Add(o as GameObject ?? ((Component)o).gameObject);
+        /// <summary>Destroys a game object (the scripts destroy no other kind) at the end of the frame.</summary>
+        public static void Destroy(Object o) => Engine.doomed.Add((GameObject)o);
 
-        public static void DontDestroyOnLoad(Object o) => (o as GameObject ?? ((Component)o).gameObject).kept = true;
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).kept = true;
     }
 
     public class GameObject : Object
