@@ -43,9 +43,9 @@ public static class Host
     {
         var words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string command = words.FirstOrDefault(), arg = words.Length > 1 ? words[1].Trim() : null;
-        var target = Find(arg ?? "Character") ?? Find("Character");
+        var target = command == "tap" && arg != null ? Find(arg) : Find("Character");
         var point = target ? Camera.main.WorldToScreenPoint(target.transform.position) : Vector3.zero;
-        if (command == "tap" && (arg == null || Find(arg)) && target)
+        if (command == "tap" && target)
             Stroke(point, point);
         else if (command == "swipe" && (arg == "left" || arg == "right") && target)
             Stroke(point, point + Vector3.right * (arg == "left" ? -100 : 100));

@@ -87,10 +87,12 @@ public class GameTests
         }
     }
 
+    static void RunIntoTheNextPlant() => MoveTo(Rows.First(r => r.transform.position.y > 0.9f).obstacle.First(p => p.activeSelf).transform.position.x);
+
     /// <summary>Runs into the next plant and waits for the game-over pop-up.</summary>
     static void Die()
     {
-        MoveTo(Rows.First(r => r.transform.position.y > 0.9f).obstacle.First(p => p.activeSelf).transform.position.x);
+        RunIntoTheNextPlant();
         WaitFor(() => Find("GameOverPopUp") != null);
         Host.Wait(0.1f);
     }
@@ -218,7 +220,7 @@ public class GameTests
         Dodge(3.5f);
         int score = Board.B.score.GetScore();
         Assert.True(score > 0);
-        MoveTo(Rows.First(r => r.transform.position.y > 0.9f).obstacle.First(p => p.activeSelf).transform.position.x);
+        RunIntoTheNextPlant();
         WaitFor(() => GameManager.game.over);
         float y = Y("Ladders 1");
         Do("wait 1");
