@@ -44,6 +44,6 @@ public class PauseButton : Clickable
 
     void OnDestroy()
     {
-        P = this;
+        P = null;
     }
 }

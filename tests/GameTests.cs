@@ -278,6 +278,7 @@ public class GameTests
         Assert.Null(Find("Play"));
         Do("wait 0.2");
         Assert.NotNull(Find("Play"));
+        Assert.Null(PauseButton.P);
 
         Game();
         Die();
