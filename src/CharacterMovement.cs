@@ -29,8 +29,8 @@ public class CharacterMovement : MonoBehaviour {
 
     void Start()
 	{
-		// The character starts in the mid-left lane (midl = 2).
-		actualPos = 2;
+		// The character starts in the mid-left lane.
+		actualPos = (short)POSITON.midl;
 	}
 	
 	void Update()

@@ -34,12 +34,12 @@ public class HiScore : MonoBehaviour {
     {
         switch(level)
         {
-            case 0:
+            case (int)ExtraInfo.SCENE.Menu:
                 positioning.offset = new Vector3(0.5f, 0.94f, 0);
                 positioning.enabled = true;
                 TurnVisible(true);
                 break;
-            case 1:
+            case (int)ExtraInfo.SCENE.Game:
                 positioning.offset = new Vector3(0.5f, 0.53f, 0);
                 positioning.enabled = true;
                 TurnVisible(false);
