@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour {
         ScreenSize = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 	}
 	
-	public void GetLine(int i)
+	public void SetLine(int i)
 	{
         line[i].SetLine();
 	}

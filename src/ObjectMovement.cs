@@ -32,7 +32,7 @@ public class ObjectMovement : MonoBehaviour {
                 // keep their fixed spacing.
                 if (!isLadder)
                 {
-                    GameManager.game.GetLine(a);
+                    GameManager.game.SetLine(a);
                     offset = Random.Range(5.0f, 7.0f);
                 }
 				
