@@ -11,8 +11,7 @@ public class LineScore : ObjectScore {
 	{
         if (canAdd)
         {
-            Vector3 v = transform.position;
-            if (v.y < Board.B.chm.transform.position.y)
+            if (transform.position.y < Board.B.chm.transform.position.y)
             {
                 canAdd = false;
                 Add();
@@ -21,8 +20,7 @@ public class LineScore : ObjectScore {
 
         if (!canAdd)
         {
-            Vector3 v = transform.position;
-            if (v.y > Board.B.chm.transform.position.y)
+            if (transform.position.y > Board.B.chm.transform.position.y)
             {
                 canAdd = true;
             }
